@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Text;
 using System.Windows.Forms;
 
 namespace LCD
@@ -131,6 +132,33 @@ namespace LCD
                 Y1 += 4;
             }
 
+        }
+        /// <summary>
+        /// Vykreslí řádky DisplayText pod sebou písmem ovládacího prvku do mřížky Sloupce x Radky
+        /// a podle nich nastaví Nastaveni: 'B' kde je text, mezera jinde. Velikost mřížky zůstává.
+        /// </summary>
+        private void DrawText()
+        {
+            using (Bitmap obraz = new Bitmap(_Sloupce, _Radky))
+            {
+                using (Graphics g = Graphics.FromImage(obraz))
+                {
+                    g.Clear(Color.Black);
+                    g.TextRenderingHint = TextRenderingHint.SingleBitPerPixelGridFit;
+                    g.DrawString(string.Join("\n", _text), Font, Brushes.White, 0, 0);
+                }
+                string[] nastaveni = new string[_Radky];
+                for (int Radek = 0; Radek < _Radky; Radek++)
+                {
+                    char[] znaky = new char[_Sloupce];
+                    // Under Mono the glyphs may still come out anti-aliased, so a dot is lit when
+                    // its pixel is at least half covered.
+                    for (int Sloupec = 0; Sloupec < _Sloupce; Sloupec++)
+                        znaky[Sloupec] = obraz.GetPixel(Sloupec, Radek).R >= 128 ? 'B' : ' ';
+                    nastaveni[Radek] = new string(znaky);
+                }
+                _nastaveni = nastaveni;
+            }
         }
         #endregion
         #region GetSet
