@@ -37,7 +37,7 @@ namespace LCD
             this.BackColor = System.Drawing.Color.Black;
             this.Name = "LCD";
             this.Size = new System.Drawing.Size(47, 47);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.UserControl1_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.LCD_Paint);
             this.ResumeLayout(false);
 
         }

@@ -78,7 +78,7 @@ namespace LCD
         #endregion
         #region Vykresleni
         /// <exception cref="Exception"></exception>
-        private void UserControl1_Paint(object sender, PaintEventArgs e)
+        private void LCD_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
             int radky = _Radky, sloupec = _Sloupce;
