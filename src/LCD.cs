@@ -87,8 +87,6 @@ namespace LCD
             // px.
             Width = _Sloupce * 4 + 2;
             Height = _Radky * 4 + 2;
-            Brush barZUST = _BarvaZapLED;
-            Brush barVUST = _BarvaVypLed;
             // The grid size is read into locals before Width and Height are set, then written
             // back. Drawing and PocetBodu therefore use the size as it stood when painting began.
             _Radky = radky;
@@ -99,7 +97,6 @@ namespace LCD
             // Each dot is a 2x2 square starting 2 px in, so neighbouring dots are separated by a 2
             // px gap of background colour.
             int X1 = 2, Y1 = 2;
-            int CisloSCar = 0;
             for (int Radek = 0; Radek < radky; Radek++)
             {
                 for (int Sloupec = 0; Sloupec < sloupec; Sloupec++)
@@ -114,16 +111,13 @@ namespace LCD
                         // Only 'B' (lit) and a space (unlit) are accepted. Any other character
                         // throws from inside the Paint handler.
                         if (_nastaveni[Radek][Sloupec] == 'B')
-                            g.FillRectangle(barZUST, X1, Y1, 2, 2);
+                            g.FillRectangle(_BarvaZapLED, X1, Y1, 2, 2);
                         else if (_nastaveni[Radek][Sloupec] == ' ')
-                            g.FillRectangle(barVUST, X1, Y1, 2, 2);
+                            g.FillRectangle(_BarvaVypLed, X1, Y1, 2, 2);
                         else throw new Exception("Neplatný identifikátor stavu LED diody!");
                     }
                     else
-                        g.FillRectangle(barVUST, X1, Y1, 2, 2);
-                    // CisloSCar counts every dot visited, row by row, so it ends at radky *
-                    // sloupec.
-                    CisloSCar++;
+                        g.FillRectangle(_BarvaVypLed, X1, Y1, 2, 2);
                     X1 += 4;
 
                 }
