@@ -27,7 +27,7 @@ namespace LCD
             /// </summary>
             Smajlik,
             /// <summary>
-            /// Zvuknačka
+            /// Zobrazí fajfku (zaškrtnutí)
             /// </summary>
             CheckIn,
             /// <summary>
